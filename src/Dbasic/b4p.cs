@@ -694,8 +694,8 @@ namespace Dbasic {
 			}catch(Exception e){ this.ShowError(e, "_main_mexist2");return "";}
 		}
 		/// <summary>
-		/// Replaces a program file on the device. The source is looked up by its bare name under
-		/// the program folder, and the copy sent is the one under the PC data folder.
+		/// Replaces a program file on the device. The file is looked up by its bare name under the
+		/// program folder, and that copy is sent.
 		/// </summary>
 		string __main_mexist(string var__main_b){
 			try {
@@ -705,7 +705,7 @@ namespace Dbasic {
 					if (__main_rapi.DeviceFileExists(var__main_s).ToString(cul).ToLower(cul) == "true") {
 						__main_rapi.DeleteDeviceFile(var__main_katdev  + "\\" + var__main_s);
 					}
-					var__main_s = var__main_katpc  + "\\" + var__main_s;
+					var__main_s = System.IO.Path.Combine(b4pdir, var__main_s);
 					__main_rapi.CopyFileToDevice1(var__main_s, var__main_katdev  + "\\");
 				}else {
 					MessageBox.Show("Nie znaleziono pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);

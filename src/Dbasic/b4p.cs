@@ -260,10 +260,10 @@ namespace Dbasic {
 					var__main_mypar = ((var__main_s3 = ((System.IO.StreamReader)htStreams["_main_c"]).ReadLine()) == null)? "@eof@" : var__main_s3;
 					var__main_katpc = ((var__main_s4 = ((System.IO.StreamReader)htStreams["_main_c"]).ReadLine()) == null)? "@eof@" : var__main_s4;
 					if (htStreams.Contains("_main_c")) {((Dbasic.IStream)htStreams["_main_c"]).Close();htStreams.Remove("_main_c");GC.Collect();}
-					// A fourth line that begins with a space or a control character (code below
-					// 33) counts as blank. The PC data folder then falls back to the built-in
-					// default.
-					if (var__main_katpc[0] < 33) {
+					// A fourth line that is empty or begins with a space or a control character
+					// (code below 33) counts as blank. The PC data folder then falls back to the
+					// built-in default.
+					if (var__main_katpc.Length == 0 || var__main_katpc[0] < 33) {
 						var__main_katpc = "C:\\WODA\\PSION";
 					}
 				}else {
@@ -415,10 +415,12 @@ namespace Dbasic {
 		string __main_laczas(){
 			string var__main_s1 = "";
 			try {
-				// The previous connection object's name mapping is removed before the object is
-				// replaced, so the old instance is not left registered under "__main_rapi".
+				// The previous connection object's name mapping is removed and the object disposed
+				// before it is replaced, so the old instance is neither left registered under
+				// "__main_rapi" nor left connected.
 				if (this.htControls["__main_rapi"] != null) {
 					CEnhancedObject.htShemotAzamim.Remove(this.htControls["__main_rapi"]);
+					this.__main_rapi.Dispose();
 				}
 				this.__main_rapi = new RAPIDesktop.RAPIDesktop();
 				this.htControls["__main_rapi"] = this.__main_rapi;
@@ -702,7 +704,7 @@ namespace Dbasic {
 				var__main_s = var__main_b;
 				this.__main_lhelp.Text = "Wysyłam plik " + var__main_s;
 				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
-					if (__main_rapi.DeviceFileExists(var__main_s).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\" + var__main_s).ToString(cul).ToLower(cul) == "true") {
 						__main_rapi.DeleteDeviceFile(var__main_katdev  + "\\" + var__main_s);
 					}
 					var__main_s = System.IO.Path.Combine(b4pdir, var__main_s);
@@ -1090,18 +1092,22 @@ namespace Dbasic {
 					htStreams.Add("_main_fxx",new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));	
 					// The number is stored as five digits with leading zeros, then a tab, then the
 					// suffix. For example, 42 and "A" give "00042\tA". Text that is not numeric
-					// makes double.Parse throw, and ShowError reports it.
+					// makes double.Parse throw; the file is closed and ShowError reports it.
 					var__main_s = ((int)double.Parse(__main_tnr1.Text, cul)).ToString("D5".ToLower(cul), cul) + '\t'.ToString(cul) + __main_tnr2.Text;
 					Other.Put(((CStreamRandom)htStreams["_main_fxx"]), 0,var__main_s);
 					if (htStreams.Contains("_main_fxx")) {((Dbasic.IStream)htStreams["_main_fxx"]).Close();htStreams.Remove("_main_fxx");GC.Collect();}
 				}return "";
-			}catch(Exception e){ this.ShowError(e, "_main_zapiszink");return "";}
+			}catch(Exception e){ if (htStreams.Contains("_main_fxx")) {((Dbasic.IStream)htStreams["_main_fxx"]).Close();htStreams.Remove("_main_fxx");} this.ShowError(e, "_main_zapiszink");return "";}
 		}
 		/// <summary>
-		/// Re-reads the device folder list when ActiveSync is chosen on the options form.
+		/// Re-reads the device folder list when ActiveSync is chosen on the options form, first
+		/// connecting when the program started in card-reader mode and has no connection yet.
 		/// </summary>
 		string __main_radiobtn1_click(){
 			try {
+				if (__main_rapi == null) {
+					__main_laczas();
+				}
 				__main_odczytfolders();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_radiobtn1_click");return "";}
 		}

@@ -81,6 +81,22 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void ActiveSyncChosenInCardModeConnectsAndPicksTheFolderThatExists() {
+		using (Harness h = new Harness()) {
+			Directory.CreateDirectory(Path.Combine(h.Device, "SD-MMCard"));
+			h.Settings("00000000000000");
+			string folder = null;
+			h.Start(() => {
+				h.Click("__main_b5opcje");
+				h.Click("__main_radiobtn1");
+				folder = h.Control<Label>("__main_lhelp").Text;
+			});
+			Assert.Empty(h.Shown);
+			Assert.Equal("\\SD-MMCard", folder);
+		}
+	}
+
+	[Fact]
 	public void KeysRunTheButtons() {
 		using (Harness h = new Harness()) {
 			h.Settings("11000000000000");
@@ -123,6 +139,25 @@ public class RuleTests {
 				seen = new[] { h.Control<TextBox>("__main_tnazwa").Text, h.Control<TextBox>("__main_thaslo").Text, h.Control<TextBox>("__main_tnr1").Visible.ToString() };
 			});
 			Assert.Equal(new[] { "ąŻÈa" + new string(' ', 12), " ", "False" }, seen);
+		}
+	}
+
+	[Fact]
+	public void ANonNumericInvoiceNumberIsReportedAndTheNextSaveStillWrites() {
+		using (Harness h = new Harness()) {
+			h.Settings("00000000000000");
+			h.Put(h.Pc, "INKASENT.ODB", new string(' ', 47));
+			h.Put(h.Pc, "NRRACH.ODB", "00042\tA");
+			h.Start(() => {
+				foreach (string number in new[] { "x", "44" }) {
+					h.Click("__main_trans3");
+					h.Control<TextBox>("__main_tnr1").Text = number;
+					h.Click("__main_bzapisz");
+				}
+			});
+			Assert.StartsWith("An error occurred on sub _main_zapiszink.", h.Shown[0]);
+			Assert.Equal(new[] { "Koniec wysyłania cennika", "Koniec wysyłania cennika" }, h.Shown.Skip(1));
+			Assert.Equal("00044\tA", File.ReadAllText(Path.Combine(h.Pc, "NRRACH.ODB")));
 		}
 	}
 

@@ -9,22 +9,22 @@ namespace RAPIDesktop {
 	/// </summary>
 	public class RAPIDesktop : IDisposable {
 		/// <summary>
-		/// f holds the Connected handlers and h the Disconnected handlers; the synchronized add and
-		/// remove accessors lock on this instance.
+		/// The synchronized add and remove accessors of Connected and Disconnected lock on this
+		/// instance.
 		/// </summary>
-		private EventHandler f, h;
+		private EventHandler connectedHandlers, disconnectedHandlers;
 		private RAPI rapi;
 		private object[] connectObject, disconnectObject;
 		/// <summary>
 		/// Occurs when the desktop connects to the device.
 		/// </summary>
 
-		public event System.EventHandler Connected { [MethodImpl(MethodImplOptions.Synchronized)] add { f = (EventHandler)Delegate.Combine(f, value); } [MethodImpl(MethodImplOptions.Synchronized)] remove { f = (EventHandler)Delegate.Remove(f, value); } }
+		public event System.EventHandler Connected { [MethodImpl(MethodImplOptions.Synchronized)] add { connectedHandlers = (EventHandler)Delegate.Combine(connectedHandlers, value); } [MethodImpl(MethodImplOptions.Synchronized)] remove { connectedHandlers = (EventHandler)Delegate.Remove(connectedHandlers, value); } }
 		/// <summary>
 		/// Occurs when the desktop is disconnected from the device.
 		/// </summary>
 
-		public event System.EventHandler Disconnected { [MethodImpl(MethodImplOptions.Synchronized)] add { h = (EventHandler)Delegate.Combine(h, value); } [MethodImpl(MethodImplOptions.Synchronized)] remove { h = (EventHandler)Delegate.Remove(h, value); } }
+		public event System.EventHandler Disconnected { [MethodImpl(MethodImplOptions.Synchronized)] add { disconnectedHandlers = (EventHandler)Delegate.Combine(disconnectedHandlers, value); } [MethodImpl(MethodImplOptions.Synchronized)] remove { disconnectedHandlers = (EventHandler)Delegate.Remove(disconnectedHandlers, value); } }
 
 		/// <summary>
 		/// The version number of this class library.
@@ -170,12 +170,12 @@ namespace RAPIDesktop {
 		private void rapi_RAPIConnected() {
 			// The handler is called with connectObject as sender and null event arguments, not
 			// EventArgs.Empty.
-			if (f != null) f(connectObject, null);
+			if (connectedHandlers != null) connectedHandlers(connectObject, null);
 		}
 
 		private void rapi_RAPIDisconnected() {
 			// The Disconnected handler gets disconnectObject as sender and null event arguments.
-			if (h != null) h(disconnectObject, null);
+			if (disconnectedHandlers != null) disconnectedHandlers(disconnectObject, null);
 		}
 
 		/// <summary>
@@ -190,7 +190,7 @@ namespace RAPIDesktop {
 			}
 			// Clearing both handler lists stops any later connect or disconnect callback from
 			// reaching subscribers.
-			h = f = null;
+			disconnectedHandlers = connectedHandlers = null;
 		}
 		/// <summary>
 		/// Gets a boolean value that determines whether the device is connected to this desktop.

@@ -966,23 +966,23 @@ namespace Dbasic {
 		/// letters in the same order, and any other value maps directly as well.
 		/// </summary>
 		string __main_zamienutf(string var__main_b){
-			string var__main_s1 = "";
-			string var__main_katpc = "";
+			string var__main_codes = "";
+			string var__main_letters = "";
 			string var__main_pos = "";
 			try {
 				if (((var__main_b == "")? 0 : double.Parse(var__main_b, cul)) < 134) {
 					return ((char)(ushort)((var__main_b == "")? 0 : double.Parse(var__main_b, cul))).ToString(cul);
 				}
-				var__main_s1 = "134,141,145,146,164,162,158,166,167,143,149,144,156,165,163,152,160,161";
-				var__main_katpc = "ąćęłńóśźżĄĆĘŁŃÓŚŹŻ";
+				var__main_codes = "134,141,145,146,164,162,158,166,167,143,149,144,156,165,163,152,160,161";
+				var__main_letters = "ąćęłńóśźżĄĆĘŁŃÓŚŹŻ";
 				// Each code in the list takes 4 characters (three digits and a comma), so the
 				// match position divided by 4 is the letter index. For example, "141" is found at
 				// position 4, which gives index 1 and 'ć'.
-				var__main_pos = (var__main_s1.IndexOf(var__main_b, 0) * 0.25).ToString(cul);
+				var__main_pos = (var__main_codes.IndexOf(var__main_b, 0) * 0.25).ToString(cul);
 				if ((((var__main_pos == "")? 0 : double.Parse(var__main_pos, cul))) < 0) {
 					return ((char)(ushort)((var__main_b == "")? 0 : double.Parse(var__main_b, cul))).ToString(cul);
 				}
-				return var__main_katpc[(int)((var__main_pos == "")? 0 : double.Parse(var__main_pos, cul))].ToString(cul);
+				return var__main_letters[(int)((var__main_pos == "")? 0 : double.Parse(var__main_pos, cul))].ToString(cul);
 			}catch(Exception e){ this.ShowError(e, "_main_zamienutf");return "";}
 		}
 		/// <summary>
@@ -990,8 +990,8 @@ namespace Dbasic {
 		/// character of the name.
 		/// </summary>
 		string __main_u2m(string var__main_b){
-			string var__main_katpc = "";
-			string var__main_s1 = "";
+			string var__main_codes = "";
+			string var__main_letters = "";
 			string var__main_z = "";
 			try {
 				// Characters below code 129 are stored as their own code. Characters from 129 up
@@ -1000,15 +1000,15 @@ namespace Dbasic {
 				if (var__main_b[0] < 129) {
 					return ((int)var__main_b[0]).ToString(cul);
 				}
-				var__main_katpc = "134,141,145,146,164,162,158,166,167,143,149,144,156,165,163,152,160,161";
-				var__main_s1 = "ąćęłńóśźżĄĆĘŁŃÓŚŹŻ";
+				var__main_codes = "134,141,145,146,164,162,158,166,167,143,149,144,156,165,163,152,160,161";
+				var__main_letters = "ąćęłńóśźżĄĆĘŁŃÓŚŹŻ";
 				// Letter index times 4 gives the offset of its three-digit code. For example, 'ę'
 				// is at index 2, which gives offset 8 and "145".
-				var__main_z = (var__main_s1.IndexOf(var__main_b, 0) * 4).ToString(cul);
+				var__main_z = (var__main_letters.IndexOf(var__main_b, 0) * 4).ToString(cul);
 				if ((((var__main_z == "")? 0 : double.Parse(var__main_z, cul))) < 0) {
 					return ((int)var__main_b[0]).ToString(cul);
 				}
-				return (double.Parse(Other.SubString(var__main_katpc, (int)((var__main_z == "")? 0 : double.Parse(var__main_z, cul)), 3), cul) + 0).ToString(cul);
+				return (double.Parse(Other.SubString(var__main_codes, (int)((var__main_z == "")? 0 : double.Parse(var__main_z, cul)), 3), cul) + 0).ToString(cul);
 			}catch(Exception e){ this.ShowError(e, "_main_u2m");return "";}
 		}
 		/// <summary>

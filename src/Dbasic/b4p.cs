@@ -184,7 +184,7 @@ namespace Dbasic {
 			// it. They resume only if the user chooses to continue.
 			ArrayList alTimers = new System.Collections.ArrayList(); 
 			foreach(DictionaryEntry dectry in htControls) {
-				object ctrl = (object)dectry.Value;
+				object ctrl = dectry.Value;
 				if( (ctrl is Timer)&&((Timer)ctrl).Enabled ) {
 					((Timer)ctrl).Enabled = false;
 					alTimers.Add(ctrl);
@@ -216,9 +216,9 @@ namespace Dbasic {
 			}
 			this.htStreams.Clear();
 			foreach(DictionaryEntry dectry in this.htControls) {
-				object ctrl = (object)dectry.Value;
+				object ctrl = dectry.Value;
 				// The main form is not closed here, because ExitThread ends its message loop.
-				if( (ctrl is Dbasic.EnhancedControls.CEnhancedForm) && !(ctrl == (object)this.mainForm) ) {
+				if( (ctrl is Dbasic.EnhancedControls.CEnhancedForm) && !(ctrl == this.mainForm) ) {
 					((Dbasic.EnhancedControls.CEnhancedForm)ctrl).Close();
 				}else if(ctrl is Timer) {
 					((Timer)ctrl).Enabled = false;
@@ -253,7 +253,7 @@ namespace Dbasic {
 				// reader path, the flag string and the PC data folder. The reader here and both
 				// writers must keep that order. A line missing from the file comes back as the
 				// literal "@eof@".
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, "workce.cfg"))).ToString(cul).ToLower(cul) == "true") {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, "workce.cfg"))) {
 					htStreams.Add("_main_c",new CStreamReader(System.IO.Path.Combine(b4pdir, "workce.cfg"), System.Text.Encoding.UTF8));	
 					var__main_katdevx = ((var__main_s1 = ((System.IO.StreamReader)htStreams["_main_c"]).ReadLine()) == null)? "@eof@" : var__main_s1;
 					var__main_katdev2 = ((var__main_s2 = ((System.IO.StreamReader)htStreams["_main_c"]).ReadLine()) == null)? "@eof@" : var__main_s2;
@@ -279,12 +279,12 @@ namespace Dbasic {
 				// the folder index in __main_odczytfolders.
 				if (((var__main_mypar == null)?"": var__main_mypar.Substring(0,1).ToString())[0].ToString(cul) == "1") {
 					var__main_qas = "true";
-					this.__main_radiobtn1.Checked = bool.Parse("true".ToLower(cul));
-					this.__main_radiobtn2.Checked = bool.Parse("false".ToLower(cul));
+					this.__main_radiobtn1.Checked = true;
+					this.__main_radiobtn2.Checked = false;
 				}else {
 					var__main_qas = "false";
-					this.__main_radiobtn2.Checked = bool.Parse("true".ToLower(cul));
-					this.__main_radiobtn1.Checked = bool.Parse("false".ToLower(cul));
+					this.__main_radiobtn2.Checked = true;
+					this.__main_radiobtn1.Checked = false;
 				}
 				__main_ustawfocus();
 				this.__main_textbox8.Text = var__main_katpc;
@@ -370,7 +370,7 @@ namespace Dbasic {
 				__main_lfolder.Text = var__main_folders[(int)((var__main_s5 == "")? 0 : double.Parse(var__main_s5, cul))] ?? "";
 				// If the saved folder exists on the handheld it is kept and nothing else is
 				// probed.
-				if (__main_rapi.DeviceFileExists(var__main_katdev).ToString(cul).ToLower(cul) == "true") {
+				if (__main_rapi.DeviceFileExists(var__main_katdev)) {
 					return "";
 				}
 				// Otherwise every listed folder is probed in order and the first one that exists
@@ -379,7 +379,7 @@ namespace Dbasic {
 				var var__main_limit1 = ((__main_combobox1.Items.Count - 1) - 0 + 1);
 				for (int var__main_cnt1 = 0; var__main_cnt1 < var__main_limit1 ; var__main_cnt1 += 1) {
 					var__main_s = var__main_folders[var__main_cnt1] ?? "";
-					if (__main_rapi.DeviceFileExists(var__main_s).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.DeviceFileExists(var__main_s)) {
 						var__main_katdev = var__main_s;
 						this.__main_lhelp1.Text = __main_combobox1.Items[var__main_cnt1].ToString();
 						this.__main_lhelp.Text = var__main_katdev;
@@ -390,7 +390,7 @@ namespace Dbasic {
 				}
 				// When no listed folder exists, the saved choice is still used and it is created
 				// on the device, so later copies have a target.
-				if (__main_rapi.DeviceFileExists(var__main_katdev).ToString(cul).ToLower(cul) == "false") {
+				if (!__main_rapi.DeviceFileExists(var__main_katdev)) {
 					__main_rapi.CreateDeviceDirectory(var__main_katdev);
 				}
 				return "";
@@ -430,7 +430,7 @@ namespace Dbasic {
 				// dividing the difference by 1e7 gives seconds. The wait gives up after 10
 				// seconds.
 				var__main_s1 = System.DateTime.Now.Ticks.ToString(cul);
-				while (((__main_rapi.IsConnected).ToString(cul).ToLower(cul) == "true") != true) {
+				while (!__main_rapi.IsConnected) {
 					// DoEvents keeps the window responsive while polling. It also lets other UI
 					// events run inside this loop.
 					Application.DoEvents();
@@ -457,14 +457,14 @@ namespace Dbasic {
 			try {
 				if (((LCompareEqual(var__main_b,"1")) || (LCompareEqual(var__main_b,"2")))) {
 					if (LCompareEqual(var__main_qas,"true")) {
-						if ((((__main_rapi.IsConnected)?(bool)__main_rapi.IsConnected:false)).ToString(cul).ToLower(cul) == "true") {
+						if (__main_rapi.IsConnected) {
 							if (LCompareEqual(var__main_b,"1")) {
-								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas1.tmp").ToString(cul).ToLower(cul) == "true") {
+								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas1.tmp")) {
 									MessageBox.Show("Wyjdź z opcji INKAS na PDA","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
 									return "0";
 								}
 							}if (LCompareEqual(var__main_b,"2")) {
-								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas.tmp").ToString(cul).ToLower(cul) == "true") {
+								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas.tmp")) {
 									MessageBox.Show("Zakończ program INKAS","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
 									return "0";
 								}
@@ -498,7 +498,7 @@ namespace Dbasic {
 					return "";
 				}
 				if (LCompareEqual(var__main_qas,"true")) {
-					if ((((__main_rapi.IsConnected)?(bool)__main_rapi.IsConnected:false)).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.IsConnected) {
 						this.__main_lhelp.Text = "Odbieram ...";
 						var__main_files = __main_rapi.GetFiles(var__main_katdev  + "\\ks*.odb");
 						var__main_files1 = var__main_files.Length.ToString(cul);
@@ -597,7 +597,7 @@ namespace Dbasic {
 					return "";
 				}
 				if (LCompareEqual(var__main_qas,"true")) {
-					if ((((__main_rapi.IsConnected)?(bool)__main_rapi.IsConnected:false)).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.IsConnected) {
 						var__main_files = __main_rapi.GetFiles(var__main_katdev  + "\\ks*.odb");
 						var__main_files1 = var__main_files.Length.ToString(cul);
 						var__main_i = "0";
@@ -687,7 +687,7 @@ namespace Dbasic {
 			try {
 				var__main_s = var__main_b;
 				this.__main_lhelp.Text = "Wysyłam plik " + var__main_s;
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
 					__main_rapi.CopyFileToDevice1(var__main_s, var__main_katdev  + "\\");
 				}else {
 					__main_myinfo("4");
@@ -703,8 +703,8 @@ namespace Dbasic {
 			try {
 				var__main_s = var__main_b;
 				this.__main_lhelp.Text = "Wysyłam plik " + var__main_s;
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
-					if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\" + var__main_s).ToString(cul).ToLower(cul) == "true") {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
+					if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\" + var__main_s)) {
 						__main_rapi.DeleteDeviceFile(var__main_katdev  + "\\" + var__main_s);
 					}
 					var__main_s = System.IO.Path.Combine(b4pdir, var__main_s);
@@ -722,8 +722,8 @@ namespace Dbasic {
 		string __main_mexist3(string var__main_b){
 			try {
 				var__main_s = var__main_katpc  + "\\" + var__main_b;
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
-					System.IO.File.Copy(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.Path.Combine(b4pdir, var__main_katdev2  + "\\" + var__main_b), bool.Parse("true".ToLower(cul)));
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
+					System.IO.File.Copy(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.Path.Combine(b4pdir, var__main_katdev2  + "\\" + var__main_b), true);
 				}return "";
 			}catch(Exception e){ this.ShowError(e, "_main_mexist3");return "";}
 		}
@@ -734,7 +734,7 @@ namespace Dbasic {
 		string __main_mexist4(string var__main_b){
 			try {
 				var__main_s = var__main_katpc  + "\\" + var__main_b;
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
 					__main_rapi.CopyFileToDevice1(var__main_s, var__main_katdev  + "\\");
 				}else {
 					__main_myinfo("4");
@@ -760,7 +760,7 @@ namespace Dbasic {
 					return "";
 				}
 				if (LCompareEqual(var__main_qas,"true")) {
-					if ((((__main_rapi.IsConnected)?(bool)__main_rapi.IsConnected:false)).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.IsConnected) {
 						this.__main_lhelp.Text = "Wysyłam cennik";
 						__main_mexist4("CENNIK.ODB");
 						__main_mexist4("FIRMA.ODB");
@@ -768,7 +768,7 @@ namespace Dbasic {
 						// Over ActiveSync, NRRACH.ODB is sent only if it exists, which avoids the
 						// "file not found" message. The card branch relies on __main_mexist3
 						// skipping it instead.
-						if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_katpc  + "\\NRRACH.ODB")).ToString(cul).ToLower(cul) == "true")) {
+						if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_katpc  + "\\NRRACH.ODB"))) {
 							__main_mexist4("NRRACH.ODB");
 						}
 						this.__main_lhelp.Text = "OK";
@@ -794,7 +794,7 @@ namespace Dbasic {
 				}
 				this.__main_lhelp.Text = "Wysyłam program + dll";
 				if (LCompareEqual(var__main_qas,"true")) {
-					if ((((__main_rapi.IsConnected)?(bool)__main_rapi.IsConnected:false)).ToString(cul).ToLower(cul) == "true") {
+					if (__main_rapi.IsConnected) {
 						// The old shortcut file is deleted first. The random-access stream opens
 						// with OpenOrCreate and writes from offset 0, so a longer earlier file
 						// would otherwise keep stale bytes after the new text.
@@ -819,10 +819,10 @@ namespace Dbasic {
 						// Any existing Start Menu shortcut is removed before the new one is
 						// copied. The copy happens only when the Start Menu folder exists on the
 						// device.
-						if (__main_rapi.DeviceFileExists(var__main_s).ToString(cul).ToLower(cul) == "true") {
+						if (__main_rapi.DeviceFileExists(var__main_s)) {
 							__main_rapi.DeleteDeviceFile(var__main_s);
 						}
-						if (__main_rapi.DeviceFileExists("\\Windows\\Start Menu").ToString(cul).ToLower(cul) == "true") {
+						if (__main_rapi.DeviceFileExists("\\Windows\\Start Menu")) {
 							__main_rapi.CopyFileToDevice1("INKASCE.LNK", "\\Windows\\Start Menu\\");
 						}
 						this.__main_lhelp.Text = "Wysłano program + dll";
@@ -894,7 +894,7 @@ namespace Dbasic {
 					this.__main_textbox8.Text = var__main_katpc;
 					return "";
 				}
-				if (__main_radiobtn1.Checked.ToString(cul).ToLower(cul) == "true") {
+				if (__main_radiobtn1.Checked) {
 					var__main_qas = "true";
 				}else {
 					var__main_qas = "false";
@@ -938,9 +938,9 @@ namespace Dbasic {
 		string __main_b5opcje_click(){
 			try {
 				if (LCompareEqual(var__main_qas,"true")) {
-					this.__main_radiobtn1.Checked = bool.Parse("true".ToLower(cul));
+					this.__main_radiobtn1.Checked = true;
 				}else {
-					this.__main_radiobtn1.Checked = bool.Parse("false".ToLower(cul));
+					this.__main_radiobtn1.Checked = false;
 				}
 				this.__main_textbox7.Text = var__main_katdev2;
 				this.__main_form3.show();
@@ -1031,7 +1031,7 @@ namespace Dbasic {
 			string var__main_s1 = "";
 			try {
 				var__main_s = var__main_katpc  + "\\INKASENT.ODB";
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
 					htStreams.Add("_main_fxx",new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));	
 					var__main_s1 = "0";
 					__main_tnazwa.Text = ""; 
@@ -1049,7 +1049,7 @@ namespace Dbasic {
 					MessageBox.Show("Brak pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
 				}
 				var__main_s = var__main_katpc  + "\\NRRACH.ODB";
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
 					htStreams.Add("_main_fxx",new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));	
 					__main_tnr1.Text = Other.GetString((CStreamRandom)htStreams["_main_fxx"], 0, 5); 
 					__main_tnr2.Text = Other.GetString((CStreamRandom)htStreams["_main_fxx"], 6, 1); 
@@ -1057,8 +1057,8 @@ namespace Dbasic {
 				}else {
 					// Without NRRACH.ODB the invoice number fields are hidden, so their empty text
 					// is not saved.
-					this.__main_tnr1.Visible = bool.Parse("false".ToLower(cul));
-					this.__main_tnr2.Visible = bool.Parse("false".ToLower(cul));
+					this.__main_tnr1.Visible = false;
+					this.__main_tnr2.Visible = false;
 				}
 				return "";
 			}catch(Exception e){ this.ShowError(e, "_main_form2_show");return "";}
@@ -1088,7 +1088,7 @@ namespace Dbasic {
 				Other.Put( ((CStreamRandom)htStreams["_main_fxx"]), 41,__main_thaslo.Text);
 				if (htStreams.Contains("_main_fxx")) {((Dbasic.IStream)htStreams["_main_fxx"]).Close();htStreams.Remove("_main_fxx");GC.Collect();}
 				var__main_s = var__main_katpc  + "\\NRRACH.ODB";
-				if ((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s)).ToString(cul).ToLower(cul) == "true")) {
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
 					htStreams.Add("_main_fxx",new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_s), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));	
 					// The number is stored as five digits with leading zeros, then a tab, then the
 					// suffix. For example, 42 and "A" give "00042\tA". Text that is not numeric

@@ -277,7 +277,7 @@ namespace Dbasic {
 				// Only the first character of the flag string is read here. "1" selects ActiveSync
 				// and anything else selects the card reader. The second character is read later as
 				// the folder index in __main_odczytfolders.
-				if (((var__main_mypar == null)?"": var__main_mypar.Substring(0,1).ToString())[0].ToString(cul) == "1") {
+				if (((var__main_mypar == null)?"": var__main_mypar.Substring(0,1))[0] == '1') {
 					var__main_qas = "true";
 					this.__main_radiobtn1.Checked = true;
 					this.__main_radiobtn2.Checked = false;
@@ -344,10 +344,10 @@ namespace Dbasic {
 					// Leading and trailing spaces are stripped from the name. Extra padding
 					// between the path and the name, as in "\SD-MMCard   X", therefore leaves just
 					// "X".
-					while (var__main_s4[0].ToString(cul) == " ") {
+					while (var__main_s4[0] == ' ') {
 						var__main_s4 = Other.SubString(var__main_s4, 1, var__main_s4.Length - 1);
 					}
-					while (var__main_s4[var__main_s4.Length - 1].ToString(cul) == " ") {
+					while (var__main_s4[var__main_s4.Length - 1] == ' ') {
 						var__main_s4 = Other.SubString(var__main_s4, 0, var__main_s4.Length - 1);
 					}
 					__main_combobox1.Items.Add(var__main_s4);
@@ -460,25 +460,25 @@ namespace Dbasic {
 						if (__main_rapi.IsConnected) {
 							if (LCompareEqual(var__main_b,"1")) {
 								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas1.tmp")) {
-									MessageBox.Show("Wyjdź z opcji INKAS na PDA","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+									MessageBox.Show("Wyjdź z opcji INKAS na PDA","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 									return "0";
 								}
 							}if (LCompareEqual(var__main_b,"2")) {
 								if (__main_rapi.DeviceFileExists(var__main_katdev  + "\\inkas.tmp")) {
-									MessageBox.Show("Zakończ program INKAS","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+									MessageBox.Show("Zakończ program INKAS","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 									return "0";
 								}
 							}
 						}
 					}
 				}if (LCompareEqual(var__main_b,"3")) {
-					MessageBox.Show("Brak połączenia przez ActiveSync","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+					MessageBox.Show("Brak połączenia przez ActiveSync","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 					this.__main_lhelp.Text = "Brak połączenia";
 					// qas is set to false before __main_ustawfocus runs, so the focus call after a
 					// failed connection does not try to reconnect.
 					var__main_qas = "false";
 				}if (LCompareEqual(var__main_b,"4")) {
-					MessageBox.Show("Nie znaleziono pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+					MessageBox.Show("Nie znaleziono pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				}
 				// The closing __main_ustawfocus reconnects in ActiveSync mode, so a plain check
 				// with "1" or "2" also refreshes the connection.
@@ -507,7 +507,7 @@ namespace Dbasic {
 						// the log are fetched. The final "end of transfer" message is skipped as
 						// well.
 						if ((((var__main_files1 == "")? 0 : double.Parse(var__main_files1, cul)) < 1)) {
-							MessageBox.Show("Brak danych do odbioru","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+							MessageBox.Show("Brak danych do odbioru","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 							return "";
 						}
 						while (((var__main_i == "")? 0 : double.Parse(var__main_i, cul)) < ((var__main_files1 == "")? 0 : double.Parse(var__main_files1, cul))) {
@@ -528,7 +528,7 @@ namespace Dbasic {
 						this.__main_lhelp.Text = "Koniec odbioru";
 						// This prompt appears only in ActiveSync mode. The general end-of-transfer
 						// message below follows it in both modes.
-						MessageBox.Show("Wykonaj w programie WODA -> PSION -> 5. Aktualizacja baz","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+						MessageBox.Show("Wykonaj w programie WODA -> PSION -> 5. Aktualizacja baz","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 					}else {
 						__main_myinfo("3");
 					}
@@ -573,7 +573,7 @@ namespace Dbasic {
 					if (htStreams.Contains("_main_cx")) {((Dbasic.IStream)htStreams["_main_cx"]).Close();htStreams.Remove("_main_cx");GC.Collect();}
 					this.__main_lhelp.Text = "Koniec odbioru";
 				}
-				MessageBox.Show("Koniec odbioru danych","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+				MessageBox.Show("Koniec odbioru danych","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				__main_ustawfocus();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_trans1_click");return "";}
 		}
@@ -674,7 +674,7 @@ namespace Dbasic {
 					}
 					this.__main_lhelp.Text = "Koniec wysyłania";
 				}
-				MessageBox.Show("Koniec wysyłania danych","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+				MessageBox.Show("Koniec wysyłania danych","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				__main_ustawfocus();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_trans2_click");return "";}
 		}
@@ -710,7 +710,7 @@ namespace Dbasic {
 					var__main_s = System.IO.Path.Combine(b4pdir, var__main_s);
 					__main_rapi.CopyFileToDevice1(var__main_s, var__main_katdev  + "\\");
 				}else {
-					MessageBox.Show("Nie znaleziono pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+					MessageBox.Show("Nie znaleziono pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				}
 				__main_ustawfocus();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_mexist");return "";}
@@ -783,7 +783,7 @@ namespace Dbasic {
 					__main_mexist3("NRRACH.ODB");
 					this.__main_lhelp.Text = "OK";
 				}
-				MessageBox.Show("Koniec wysyłania cennika","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+				MessageBox.Show("Koniec wysyłania cennika","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				__main_ustawfocus();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_bzapisz_click");return "";}
 		}
@@ -801,7 +801,7 @@ namespace Dbasic {
 						System.IO.File.Delete(System.IO.Path.Combine(b4pdir, "INKASCE.LNK"));
 						// The shortcut's content is "25#" followed by the quoted path of
 						// INKASCE.EXE in the active device folder.
-						var__main_s = "25#" + '"'.ToString(cul) + var__main_katdev  + "\\INKASCE.EXE" + '"'.ToString(cul);
+						var__main_s = "25#" + '"' + var__main_katdev  + "\\INKASCE.EXE" + '"';
 						htStreams.Add("_main_c",new CStreamRandom(System.IO.Path.Combine(b4pdir, "INKASCE.LNK"), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));	
 						Other.Put(((CStreamRandom)htStreams["_main_c"]), 0,var__main_s);
 						if (htStreams.Contains("_main_c")) {((Dbasic.IStream)htStreams["_main_c"]).Close();htStreams.Remove("_main_c");GC.Collect();}
@@ -837,7 +837,7 @@ namespace Dbasic {
 					__main_mexist3("mybmp.dat");
 					this.__main_lhelp.Text = "Program + dll - OK";
 				}
-				MessageBox.Show("Koniec wysyłania programu","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+				MessageBox.Show("Koniec wysyłania programu","", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				__main_ustawfocus();return "";
 			}catch(Exception e){ this.ShowError(e, "_main_trans4_click");return "";}
 		}
@@ -889,7 +889,7 @@ namespace Dbasic {
 				// A blank PC folder, or one beginning with a space, is reset to the default and
 				// the method returns without saving. The user must press the button again to store
 				// the settings.
-				if (var__main_katpc.Length.ToString(cul) == "0" || var__main_katpc[0].ToString(cul) == " ") {
+				if (var__main_katpc.Length == 0 || var__main_katpc[0] == ' ') {
 					var__main_katpc = "C:\\WODA\\PSION";
 					this.__main_textbox8.Text = var__main_katpc;
 					return "";
@@ -912,13 +912,13 @@ namespace Dbasic {
 				var__main_mypar = var__main_s1  + var__main_s2  + "00000000000";
 				// Trailing backslashes are trimmed because every use appends "\" plus a file name.
 				// A trailing one would double it.
-				if (var__main_katdevx[var__main_katdevx.Length - 1].ToString(cul) == "\\") {
+				if (var__main_katdevx[var__main_katdevx.Length - 1] == '\\') {
 					var__main_katdevx = Other.SubString(var__main_katdevx, 0, var__main_katdevx.Length - 1);
 				}
-				if (var__main_katdev2.Length > 0 && var__main_katdev2[var__main_katdev2.Length - 1].ToString(cul) == "\\") {
+				if (var__main_katdev2.Length > 0 && var__main_katdev2[var__main_katdev2.Length - 1] == '\\') {
 					var__main_katdev2 = Other.SubString(var__main_katdev2, 0, var__main_katdev2.Length - 1);
 				}
-				if (var__main_katpc[var__main_katpc.Length - 1].ToString(cul) == "\\") {
+				if (var__main_katpc[var__main_katpc.Length - 1] == '\\') {
 					var__main_katpc = Other.SubString(var__main_katpc, 0, var__main_katpc.Length - 1);
 				}
 				htStreams.Add("_main_c",new CStreamWriter(System.IO.Path.Combine(b4pdir, "workce.cfg"), false, System.Text.Encoding.UTF8));	
@@ -1041,12 +1041,12 @@ namespace Dbasic {
 					}
 					__main_thaslo.Text = Other.GetString((CStreamRandom)htStreams["_main_fxx"], 41, 6);
 					// A password that begins with a space is shown as a single space.
-					if (((int)__main_thaslo.Text[0]).ToString(cul) == "32") {
+					if (__main_thaslo.Text[0] == ' ') {
 						__main_thaslo.Text = " ";
 					}
 					if (htStreams.Contains("_main_fxx")) {((Dbasic.IStream)htStreams["_main_fxx"]).Close();htStreams.Remove("_main_fxx");GC.Collect();}
 				}else {
-					MessageBox.Show("Brak pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ToString(cul);
+					MessageBox.Show("Brak pliku " + var__main_s,"", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				}
 				var__main_s = var__main_katpc  + "\\NRRACH.ODB";
 				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, var__main_s))) {
@@ -1093,7 +1093,7 @@ namespace Dbasic {
 					// The number is stored as five digits with leading zeros, then a tab, then the
 					// suffix. For example, 42 and "A" give "00042\tA". Text that is not numeric
 					// makes double.Parse throw; the file is closed and ShowError reports it.
-					var__main_s = ((int)double.Parse(__main_tnr1.Text, cul)).ToString("D5".ToLower(cul), cul) + '\t'.ToString(cul) + __main_tnr2.Text;
+					var__main_s = ((int)double.Parse(__main_tnr1.Text, cul)).ToString("D5", cul) + '\t' + __main_tnr2.Text;
 					Other.Put(((CStreamRandom)htStreams["_main_fxx"]), 0,var__main_s);
 					if (htStreams.Contains("_main_fxx")) {((Dbasic.IStream)htStreams["_main_fxx"]).Close();htStreams.Remove("_main_fxx");GC.Collect();}
 				}return "";

@@ -426,15 +426,13 @@ namespace Dbasic {
 				this.htControls["__main_rapi"] = this.__main_rapi;
 				CEnhancedObject.htShemotAzamim[this.__main_rapi] = "__main_rapi";
 				this.__main_rapi.Connect();
-				// The start time is kept as a Ticks string. Ticks count 100-nanosecond units, so
-				// dividing the difference by 1e7 gives seconds. The wait gives up after 10
-				// seconds.
+				// The start time is kept as a Ticks string. The wait gives up after 10 seconds.
 				var__main_s1 = System.DateTime.Now.Ticks.ToString(cul);
 				while (!__main_rapi.IsConnected) {
 					// DoEvents keeps the window responsive while polling. It also lets other UI
 					// events run inside this loop.
 					Application.DoEvents();
-					if (((double.Parse((System.DateTime.Now.Ticks).ToString(cul), cul) - (((var__main_s1 == "")? 0 : double.Parse(var__main_s1, cul)))) / 1e+007) > 10) {
+					if (((System.DateTime.Now.Ticks - (((var__main_s1 == "")? 0 : double.Parse(var__main_s1, cul)))) / TimeSpan.TicksPerSecond) > 10) {
 						// On timeout the user is told there is no connection and the main form
 						// closes. If there is no main form, the whole program shuts down.
 						__main_myinfo("3");

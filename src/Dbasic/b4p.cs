@@ -376,7 +376,7 @@ namespace Dbasic {
 				// Otherwise every listed folder is probed in order and the first one that exists
 				// becomes active. Setting the counter to the limit ends the loop after the first
 				// hit.
-				var var__main_limit1 = ((__main_combobox1.Items.Count - 1) - 0 + 1);
+				var var__main_limit1 = __main_combobox1.Items.Count;
 				for (int var__main_cnt1 = 0; var__main_cnt1 < var__main_limit1 ; var__main_cnt1 += 1) {
 					var__main_s = var__main_folders[var__main_cnt1] ?? "";
 					if (__main_rapi.DeviceFileExists(var__main_s)) {
@@ -1006,7 +1006,7 @@ namespace Dbasic {
 				if ((((var__main_z == "")? 0 : double.Parse(var__main_z, cul))) < 0) {
 					return ((int)var__main_b[0]).ToString(cul);
 				}
-				return (double.Parse(Other.SubString(var__main_codes, (int)((var__main_z == "")? 0 : double.Parse(var__main_z, cul)), 3), cul) + 0).ToString(cul);
+				return double.Parse(Other.SubString(var__main_codes, (int)((var__main_z == "")? 0 : double.Parse(var__main_z, cul)), 3), cul).ToString(cul);
 			}catch(Exception e){ this.ShowError(e, "_main_u2m");return "";}
 		}
 		/// <summary>
